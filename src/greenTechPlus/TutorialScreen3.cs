@@ -14,7 +14,7 @@ namespace greenTechPlus
 	/// <summary>
 	/// Third tutorial page: clouds fail a tight gap, then the spinner moves to show clustering.
 	/// </summary>
-	class TutorialScreen3_2 : Screen
+	class TutorialScreen3 : Screen
 	{
 		private string[] info =
 		{
@@ -33,7 +33,7 @@ namespace greenTechPlus
 		Alarm moveAlarm;
 		bool spinnerHasMoved;
 
-		public TutorialScreen3_2()
+		public TutorialScreen3()
 		{
 
 		}
