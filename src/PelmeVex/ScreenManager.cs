@@ -202,8 +202,9 @@ namespace PelmeVex
         /// <param name="gameTime">GameTime for the game's stuff</param>
         public override void Draw(GameTime gameTime)
         {
-            // Set up the sprite batch
-            Shark.SpriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
+            // Set up the sprite batch: Immediate, so entities draw in the order they were added,
+            // the state that the entities which reopen the batch assume
+            Shark.SpriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
 
             // Draw - back to front
             foreach (Screen screen in this.screens)

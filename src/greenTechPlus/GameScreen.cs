@@ -75,7 +75,6 @@ namespace greenTechPlus
             AddEntity(spinner);
 
             pauseScreen = new PauseScreen();
-            AddEntity(pauseScreen);
 
             // Input waits, so the A that chose the level does not also start it.
             handleInputAlarm = AddAlarm(30f, ALARMTYPE.NONLOOP, InputEnable);
@@ -89,12 +88,10 @@ namespace greenTechPlus
 
             if (GamePaused)
             {
-                // Nothing else moves while paused.
-                pauseScreen.Visible = true;
+                // Nothing moves while paused.
                 if (gs.Buttons.Start == ButtonState.Pressed && oldGamePadState.Buttons.Start != ButtonState.Pressed)
                 {
                     GamePaused = false;
-                    pauseScreen.Visible = false;
                 }
                 else if (gs.Buttons.Back == ButtonState.Pressed && oldGamePadState.Buttons.Back != ButtonState.Pressed)
                 {
@@ -119,6 +116,18 @@ namespace greenTechPlus
             }
 
             oldGamePadState = gs;
+        }
+
+        /// <summary>
+        /// The pause text is drawn over the whole level.
+        /// </summary>
+        public override void Draw(GameTime gameTime)
+        {
+            base.Draw(gameTime);
+            if (GamePaused)
+            {
+                pauseScreen.Render();
+            }
         }
 
         private void HandleInput(GamePadState gs)
