@@ -298,7 +298,7 @@ namespace greenTechPlus
                 case 11:
                     AddZone(1, 664, 204);
                     AddZone(1, 664, 396);
-                    AddZone(1, 664, 588);
+                    AddZone(1, 664, 584);
                     AddFactory(1000, 952, 252);
                     AddFactory(3000, 952, 540);
                     AddFactory(7000, 952, 396);
@@ -349,7 +349,7 @@ namespace greenTechPlus
                 case 15:
                     AddZone(1, 424, 204);
                     AddZone(1, 424, 396);
-                    AddZone(1, 424, 588);
+                    AddZone(1, 424, 584);
                     AddZone(1, 712, 300);
                     AddZone(1, 712, 492);
                     AddFactory(1000, 952, 204);
