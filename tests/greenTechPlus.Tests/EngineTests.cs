@@ -22,25 +22,17 @@ namespace greenTechPlus.Tests
         [Fact]
         public void StartupShowsTheTitleAndStartOpensLevelSelect()
         {
-            Assert.NotNull(host.Boot());
+            host.Boot();
             Assert.True(host.TitleAfterStartup);
-            Assert.Null(host.Screen<TitleScreen>());
+            Assert.True(host.LevelSelectAfterStart);
         }
 
         [Fact]
         public void TitleScreenLoadsTheSavedOptionsAndScores()
         {
             host.Boot();
-            host.Run(() =>
-            {
-                Assert.False(Shark.SoundManager.SoundEffectsOn);
-                Assert.False(Shark.SoundManager.MusicOn);
-                Assert.Equal(2, Global.CurrentMonitor);
-                Assert.Equal(3, Global.CurrentMonitorColor);
-                Assert.Equal(1, Global.MoveType);
-                Assert.Equal(40, Global.LevelScore[2]);
-                Assert.Equal(0, Global.LevelScore[3]);
-            });
+            Assert.Equal(GameHost.SavedOptions, host.Loaded);
+            Assert.Equal(GameHost.SavedScores, host.LoadedScores);
         }
 
         [Fact]

@@ -164,13 +164,20 @@ namespace greenTechPlus.Tests
         }
 
         public bool TitleAfterStartup { get; private set; }
+        public bool LevelSelectAfterStart { get; private set; }
+
+        /// <summary>
+        /// The options and scores in force once the title screen has gone.
+        /// </summary>
+        public TitleScreen.OptionsData Loaded { get; private set; }
+        public int[] LoadedScores { get; private set; }
         bool booted;
 
         /// <summary>
         /// Starts the game as a player does, once: the startup logos, then Start on the title
         /// screen.
         /// </summary>
-        internal LevelSelectScreen Boot()
+        internal void Boot()
         {
             if (!booted)
             {
@@ -179,8 +186,17 @@ namespace greenTechPlus.Tests
                 Frames(8);
                 Press(Button.Start);
                 Frames(4);
+                Run(() =>
+                {
+                    Loaded = new TitleScreen.OptionsData
+                    {
+                        soundEffectsOn = Shark.SoundManager.SoundEffectsOn, musicOn = Shark.SoundManager.MusicOn,
+                        monitor = Global.CurrentMonitor, monitorColor = Global.CurrentMonitorColor, moveType = Global.MoveType
+                    };
+                    LoadedScores = (int[])Global.LevelScore.Clone();
+                });
+                LevelSelectAfterStart = Screen<LevelSelectScreen>() != null && Screen<TitleScreen>() == null;
             }
-            return Screen<LevelSelectScreen>();
         }
 
         /// <summary>
