@@ -25,13 +25,11 @@ namespace PelmeVex
         public ScreenState ScreenState
         {
             get { return screenState; }
-            protected set { screenState = value; }
         }
 
         public bool IsPopup
         {
             get { return isPopup; }
-            protected set { isPopup = value; }
         }
 
         public bool IsExiting

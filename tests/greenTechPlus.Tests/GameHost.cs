@@ -136,6 +136,24 @@ namespace greenTechPlus.Tests
             });
         }
 
+        /// <summary>
+        /// Reads a save file as the game wrote it; false while it is missing or half written.
+        /// </summary>
+        public bool TryReadSave<T>(string fileName, out T value)
+        {
+            value = default(T);
+            try
+            {
+                using (FileStream stream = File.OpenRead(Path.Combine(SaveFolder, "greenTechPlus", fileName)))
+                    value = (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
         public void Hold(Button button, bool down)
         {
             Run(() => SDL_JoystickSetVirtualButton(pad, (int)button, (byte)(down ? 1 : 0)));

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Xml.Serialization;
 using PelmeVex;
 using Xunit;
 
@@ -32,21 +30,9 @@ namespace greenTechPlus.Tests
             host.WaitFor<LevelSelectScreen>(10);
             Assert.Equal(!musicOn, host.Run(() => Shark.SoundManager.MusicOn));
 
-            string file = Path.Combine(host.SaveFolder, "greenTechPlus", "optiondata.sav");
+            // The options are read back as the title screen reads them.
             TitleScreen.OptionsData saved = new TitleScreen.OptionsData();
-            Assert.True(host.FramesUntil(() =>
-            {
-                try
-                {
-                    using (FileStream stream = File.OpenRead(file))
-                        saved = (TitleScreen.OptionsData)new XmlSerializer(typeof(TitleScreen.OptionsData)).Deserialize(stream);
-                    return saved.musicOn != musicOn;
-                }
-                catch (System.Exception)
-                {
-                    return false;
-                }
-            }, 120));
+            Assert.True(host.FramesUntil(() => host.TryReadSave("optiondata.sav", out saved) && saved.musicOn != musicOn, 120));
             Assert.Equal(Global.CurrentMonitorColor, saved.monitorColor);
         }
     }
