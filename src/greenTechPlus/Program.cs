@@ -1,6 +1,9 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using System;
+using System.Collections;
 using System.Diagnostics;
+using System.Reflection;
 
 namespace greenTechPlus
 {
@@ -39,6 +42,9 @@ namespace greenTechPlus
                 {
                     // The failed game has already been disposed by the using block before this
                     // game runs.
+                    // MonoGame queues the failed game's GL context for deletion on the next
+                    // game's run loop, after its display has closed, so that queue is forgotten.
+                    (typeof(GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as IList)?.Clear();
                     using (var exceptionGame = new ExceptionGame(e))
                         exceptionGame.Run();
                 }
