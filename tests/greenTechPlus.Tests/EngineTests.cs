@@ -24,6 +24,7 @@ namespace greenTechPlus.Tests
         {
             host.Boot();
             Assert.True(host.TitleAfterStartup);
+            Assert.True(host.TitlePlaysTheMainTheme);
             Assert.True(host.LevelSelectAfterStart);
         }
 

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Xml.Serialization;
 using greenTechPlus;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 using PelmeVex;
 using Xunit;
 
@@ -182,6 +183,7 @@ namespace greenTechPlus.Tests
         }
 
         public bool TitleAfterStartup { get; private set; }
+        public bool TitlePlaysTheMainTheme { get; private set; }
         public bool LevelSelectAfterStart { get; private set; }
 
         /// <summary>
@@ -202,6 +204,7 @@ namespace greenTechPlus.Tests
                 booted = true;
                 TitleAfterStartup = FramesUntil(() => Screen<TitleScreen>() != null, 900) && Screen<StartupScreen>() == null;
                 Frames(8);
+                TitlePlaysTheMainTheme = IsPlaying("music/mainTheme");
                 Press(Button.Start);
                 Frames(4);
                 Run(() =>
@@ -236,6 +239,39 @@ namespace greenTechPlus.Tests
             while (Run(() => UnlockManager.DialogShown()))
                 Press(Button.A);
             return Screen<LevelSelectScreen>();
+        }
+
+        /// <summary>
+        /// Whether that song is the one MediaPlayer is playing.
+        /// </summary>
+        public bool IsPlaying(string song)
+        {
+            return Run(() => MediaPlayer.State == MediaState.Playing && MediaPlayer.Queue.ActiveSong == Shark.Content.Load<Song>(song));
+        }
+
+        /// <summary>
+        /// Sets the level scores and forgets every unlock and ending seen, as a new player's
+        /// progress; the returned action puts back the progress, unlocks and monitor there were.
+        /// </summary>
+        internal static Action NewProgress(params int[] scores)
+        {
+            FieldInfo[] fields = typeof(UnlockManager).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(field => field.FieldType == typeof(bool) || field.FieldType == typeof(int) || field.FieldType == typeof(bool[])).ToArray();
+            object[] unlocks = fields.Select(field => field.GetValue(null) is bool[] flags ? flags.Clone() : field.GetValue(null)).ToArray();
+            int[] levelScore = (int[])Global.LevelScore.Clone();
+            int monitor = Global.CurrentMonitor, monitorColor = Global.CurrentMonitorColor;
+
+            foreach (FieldInfo field in fields)
+                field.SetValue(null, field.GetValue(null) is bool[] flags ? new bool[flags.Length] : Activator.CreateInstance(field.FieldType));
+            scores.CopyTo(Global.LevelScore, 0);
+            return () =>
+            {
+                for (int i = 0; i < fields.Length; i++)
+                    fields[i].SetValue(null, unlocks[i]);
+                levelScore.CopyTo(Global.LevelScore, 0);
+                Global.CurrentMonitor = monitor;
+                Global.CurrentMonitorColor = monitorColor;
+            };
         }
 
         public void Dispose()

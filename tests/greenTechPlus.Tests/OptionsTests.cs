@@ -1,3 +1,5 @@
+using System.IO;
+using Microsoft.Xna.Framework.Media;
 using PelmeVex;
 using Xunit;
 
@@ -16,23 +18,26 @@ namespace greenTechPlus.Tests
         [Fact]
         public void OptionsScreenSavesWhatTheTitleScreenLoads()
         {
+            host.Run(() => Shark.SoundManager.MusicOn = true);
             host.ToLevelSelect();
-            bool musicOn = host.Run(() => Shark.SoundManager.MusicOn);
+            Assert.Equal(MediaState.Playing, host.Run(() => MediaPlayer.State));
             host.Press(GameHost.Button.Y);
             host.WaitFor<OptionsScreen>(10);
 
-            // A opens the music box, right toggles it, X saves and leaves.
+            // A opens the music box, right switches it off, X saves and leaves and stops the music.
             host.Press(GameHost.Button.A);
             host.Frames(12);
             host.Press(GameHost.Button.DPadRight);
             host.Frames(12);
+            File.Delete(Path.Combine(host.SaveFolder, "greenTechPlus", "optiondata.sav"));
             host.Press(GameHost.Button.X);
             host.WaitFor<LevelSelectScreen>(10);
-            Assert.Equal(!musicOn, host.Run(() => Shark.SoundManager.MusicOn));
+            Assert.False(host.Run(() => Shark.SoundManager.MusicOn));
+            Assert.Equal(MediaState.Stopped, host.Run(() => MediaPlayer.State));
 
             // The options are read back as the title screen reads them.
             TitleScreen.OptionsData saved = new TitleScreen.OptionsData();
-            Assert.True(host.FramesUntil(() => host.TryReadSave("optiondata.sav", out saved) && saved.musicOn != musicOn, 120));
+            Assert.True(host.FramesUntil(() => host.TryReadSave("optiondata.sav", out saved) && !saved.musicOn, 120));
             Assert.Equal(Global.CurrentMonitorColor, saved.monitorColor);
         }
     }
