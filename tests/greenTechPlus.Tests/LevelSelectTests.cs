@@ -23,7 +23,7 @@ namespace greenTechPlus.Tests
         }
 
         [Fact]
-        public void TheStickMovesBetweenTiersAndLevelsAndTrialModeKeepsTierTwoShut()
+        public void TheDPadMovesBetweenTiersAndLevelsAndTrialModeKeepsTierTwoShut()
         {
             LevelSelectScreen screen = host.ToLevelSelect();
             Assert.True(Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode);
