@@ -167,6 +167,19 @@ namespace greenTechPlus.Tests
             Hold(button, false);
         }
 
+        /// <summary>
+        /// Presses the buttons in turn, stepping that many frames after each, past the input
+        /// delay that a move starts on most screens.
+        /// </summary>
+        public void PressEach(int frames, params Button[] buttons)
+        {
+            foreach (Button button in buttons)
+            {
+                Press(button);
+                Frames(frames);
+            }
+        }
+
         public T Screen<T>() where T : PelmeVex.Screen
         {
             return Run(() => Shark.ScreenManager.GetScreens().OfType<T>().FirstOrDefault());

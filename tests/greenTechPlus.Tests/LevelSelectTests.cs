@@ -16,12 +16,6 @@ namespace greenTechPlus.Tests
             this.host = host;
         }
 
-        void Press(GameHost.Button button)
-        {
-            host.Press(button);
-            host.Frames(10);
-        }
-
         [Fact]
         public void TheDPadMovesBetweenTiersAndLevelsAndTrialModeKeepsTierTwoShut()
         {
@@ -30,21 +24,12 @@ namespace greenTechPlus.Tests
             Assert.Equal("Only Tier 1 available\nin trial mode.", typeof(LevelSelectScreen).GetField("targetStr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen));
 
             // A enters tier 1; B goes back to the tiers, so down then moves to tier 2.
-            Press(GameHost.Button.A);
-            Press(GameHost.Button.B);
-            Press(GameHost.Button.DPadDown);
-            Press(GameHost.Button.A);
-            Press(GameHost.Button.A);
+            host.PressEach(10, GameHost.Button.A, GameHost.Button.B, GameHost.Button.DPadDown, GameHost.Button.A, GameHost.Button.A);
             Assert.Null(host.Screen<GameScreen>());
             Assert.Same(screen, host.Screen<LevelSelectScreen>());
 
             // Up to tier 1, in, right twice and left once: A opens level 2.
-            Press(GameHost.Button.B);
-            Press(GameHost.Button.DPadUp);
-            Press(GameHost.Button.A);
-            Press(GameHost.Button.DPadRight);
-            Press(GameHost.Button.DPadRight);
-            Press(GameHost.Button.DPadLeft);
+            host.PressEach(10, GameHost.Button.B, GameHost.Button.DPadUp, GameHost.Button.A, GameHost.Button.DPadRight, GameHost.Button.DPadRight, GameHost.Button.DPadLeft);
             host.Press(GameHost.Button.A);
             host.WaitFor<GameScreen>(10);
             Assert.Equal(2, Global.CurrentLevel);
@@ -77,7 +62,7 @@ namespace greenTechPlus.Tests
             host.Game.Exiting += cancel;
             try
             {
-                Press(GameHost.Button.DPadRight);
+                host.PressEach(10, GameHost.Button.DPadRight);
                 host.Press(GameHost.Button.A);
                 Assert.True(exiting);
             }

@@ -25,10 +25,7 @@ namespace greenTechPlus.Tests
             host.WaitFor<OptionsScreen>(10);
 
             // A opens the music box, right switches it off, X saves and leaves and stops the music.
-            host.Press(GameHost.Button.A);
-            host.Frames(12);
-            host.Press(GameHost.Button.DPadRight);
-            host.Frames(12);
+            host.PressEach(12, GameHost.Button.A, GameHost.Button.DPadRight);
             File.Delete(Path.Combine(host.SaveFolder, "greenTechPlus", "optiondata.sav"));
             host.Press(GameHost.Button.X);
             host.WaitFor<LevelSelectScreen>(10);

@@ -23,24 +23,15 @@ namespace greenTechPlus.Tests
         void OpenTutorial(int box)
         {
             host.ToLevelSelect();
-            host.Press(GameHost.Button.DPadUp);
-            host.Frames(10);
+            host.PressEach(10, GameHost.Button.DPadUp);
             host.Press(GameHost.Button.A);
-            for (int i = 0; i < box; i++)
-            {
-                host.Press(GameHost.Button.DPadRight);
-                host.Frames(10);
-            }
+            host.PressEach(10, Enumerable.Repeat(GameHost.Button.DPadRight, box).ToArray());
             host.Press(GameHost.Button.A);
         }
 
         void TurnPages(int count)
         {
-            for (int i = 0; i < count; i++)
-            {
-                host.Press(GameHost.Button.A);
-                host.Frames(4);
-            }
+            host.PressEach(4, Enumerable.Repeat(GameHost.Button.A, count).ToArray());
         }
 
         [Fact]
