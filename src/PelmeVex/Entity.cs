@@ -129,17 +129,18 @@ namespace PelmeVex
                     if (!mask && !entity.mask)
                         return entity;
 
-                    // Per-pixel tests use the current boundingRect and matrix, not the (x, y)
-                    // probe, so the pixel check is always made at the present position.
+                    // Per-pixel tests are made at the (x, y) probe too: the box there, or the
+                    // matrix moved by as much as the box.
                     if (!transformed && !entity.transformed)
                     {
-                        if (Shark.IntersectPixels(boundingRect, maskColor, entity.boundingRect,
+                        if (Shark.IntersectPixels(doppelRect, maskColor, entity.boundingRect,
                         entity.maskColor))
                             return entity;
                     }
                     else if (transformed || entity.transformed)
                     {
-                        if (Shark.IntersectPixels(matrix, sprite.Width, sprite.Height, maskColor,
+                        if (Shark.IntersectPixels(matrix * Matrix.CreateTranslation(x - boundingRect.X, y - boundingRect.Y, 0),
+                            sprite.Width, sprite.Height, maskColor,
                             entity.matrix, entity.sprite.Width, entity.sprite.Height, entity.maskColor))
                         {
                             return entity;

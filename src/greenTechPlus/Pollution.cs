@@ -32,7 +32,8 @@ namespace greenTechPlus
             position.Y += GameScreen.MoveSpeed * (float)(Math.Sin(moveDir));
 
             // Check to see if the pollution hit the zone
-            if (Collide("HPzone", (int)position.X, (int)position.Y) != null)
+            // (the origin is subtracted because the collision box is measured from its top-left)
+            if (Collide("HPzone", (int)position.X - (int)origin.X, (int)position.Y - (int)origin.Y) != null)
             {
                 // Raise the pollution level, remove this, and spawn debris 
                 for (int i = 0; i < 4; ++i)
@@ -55,9 +56,8 @@ namespace greenTechPlus
                 SoundManager.PlaySound("pollColZone");
             }
 
-            // This check runs even after the zone hit has removed the entity, so one frame
-            // touching both would count twice.
-            if (Collide("spinner", (int)position.X, (int)position.Y) != null)
+            // Only checked when the zone was not hit, so one frame touching both counts once.
+            else if (Collide("spinner", (int)position.X - (int)origin.X, (int)position.Y - (int)origin.Y) != null)
             {
                 // Raise the pollution level, remove this, and spawn debris 
                 for (int i = 0; i < 4; ++i)

@@ -17,8 +17,8 @@ namespace greenTechPlus
             position = new Vector2(148, 66);
             color = Color.White;
 
-            // Sits at depth 0.01, just behind the 0.011 text.
-            backRect = new DrawableRectangle(new Rectangle(128, 65, 228, 50), Color.Black * 0.61f, 0.01f);
+            // Sits at depth 0.012, just behind the 0.011 text.
+            backRect = new DrawableRectangle(new Rectangle(128, 65, 228, 50), Color.Black * 0.61f, 0.012f);
 
             buttonBTex = Shark.Content.Load<Texture2D>("hdimages/xboxButtonB");
         }

@@ -98,6 +98,8 @@ namespace greenTechPlus
 
         void GameStorage_DeviceSelected(object sender, EventArgs e)
         {
+            // Each call drops one handler, so the storage keeps no hold on this screen once it exits.
+            Shark.GameStorage.DeviceSelected -= GameStorage_DeviceSelected;
             if (!dataLoaded)
             {
                 LoadData();

@@ -168,6 +168,17 @@ namespace greenTechPlus.Tests
                 Assert.Contains(near, screen.Entities());
                 Assert.DoesNotContain(touching, screen.Entities());
                 Assert.Equal(20, GameScreen.PollutionLevel);
+
+                // A probe away from the cloud is tested there, pixels included, whether plain
+                // (the zone) or rotated (the storm).
+                HPZone zone = new HPZone();
+                zone.Init(0, new Vector2(300, 500));
+                Pollution far = new Pollution { position = new Vector2(300, 300) };
+                screen.AddEntity(zone);
+                screen.AddEntity(far);
+                screen.Update();
+                Assert.Same(zone, far.Collide("HPzone", 284, 484));
+                Assert.Same(spinner, far.Collide("spinner", 584, 404));
             });
         }
     }
