@@ -10,15 +10,15 @@ namespace greenTechPlus
         Effect effect;
         public GamertagInfoIcon(string name, Texture2D gamerPic)
         {
-            string gamerTagShit = name;
+            string gamerTag = name;
             // Names over 18 characters keep 15 characters plus "...", so a 20-character name shows
             // as 18.
-            if (gamerTagShit.Length > 18)
+            if (gamerTag.Length > 18)
             {
-                gamerTagShit = gamerTagShit.Remove(15, gamerTagShit.Length - 15);
-                gamerTagShit += "...";
+                gamerTag = gamerTag.Remove(15, gamerTag.Length - 15);
+                gamerTag += "...";
             }
-            text = string.Format("Signed in as\n{0}", gamerTagShit);
+            text = string.Format("Signed in as\n{0}", gamerTag);
             font = Shark.Content.Load<SpriteFont>("fonts/pollFont");
             effect = Shark.Content.Load<Effect>("fx/desaturate");
             this.gamerPic = gamerPic;

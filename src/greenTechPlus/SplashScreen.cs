@@ -33,8 +33,8 @@ namespace greenTechPlus
             {
                 // SignedInGamers is indexed by player and yields null when that player is not
                 // signed in.
-                Gamer shit = Gamer.SignedInGamers[Shark.PlayerOne];
-                if (shit != null)
+                Gamer gamer = Gamer.SignedInGamers[Shark.PlayerOne];
+                if (gamer != null)
                 {
                     canLive = Gamer.SignedInGamers[Shark.PlayerOne].IsSignedInToLive;
                 }
