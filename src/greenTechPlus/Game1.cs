@@ -75,8 +75,7 @@ namespace greenTechPlus
             Shark.GraphicsDevice = GraphicsDevice;
             
 
-            Random random = new Random();
-            Shark.Random = random;
+            Shark.Random = new Random();
 
             Shark.ScreenManager = new ScreenManager(this);
 

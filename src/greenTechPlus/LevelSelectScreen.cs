@@ -744,21 +744,18 @@ namespace greenTechPlus
             // Save the level data if applicable.
             if (PelmeVex.Shark.GetStorageDevice != null)
             {
-                EasyStorage.FileAction saveAction = null;
                 // The delegate runs later, so it serializes whatever Global.LevelScore holds by
-                // then, because this is the same array and not a copy.
-                int[] tempLevels = Global.LevelScore;
-
+                // then.
                 if (PelmeVex.Shark.GameStorage.IsReady)
                 {
                     // Begin the save process using the application name & filename.
                     PelmeVex.Shark.GameStorage.SaveAsync("greenTechPlus", 
-                    "levelsave.sav", saveAction ?? (saveAction = delegate(System.IO.Stream stream)
+                    "levelsave.sav", delegate(System.IO.Stream stream)
                     {
                         // Serialization.
                         System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(int[]));
-                        s.Serialize(stream, tempLevels);
-                    }));
+                        s.Serialize(stream, Global.LevelScore);
+                    });
                 }
             
                 // The icon shows for 1200 alarm units whenever a storage device exists, even if

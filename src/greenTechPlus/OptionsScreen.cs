@@ -493,7 +493,6 @@ namespace greenTechPlus
             {
                 if (Shark.GetStorageDevice != null)
                 {
-                    FileAction action = null;
                     // Filled here and not changed afterwards, so the delegate serializes the
                     // settings as they were when SaveData was called.
                     OptionsData data = new OptionsData();
@@ -508,11 +507,11 @@ namespace greenTechPlus
                     {
                         Shark.GameStorage.SaveAsync("greenTechPlus",
                             "optiondata.sav",
-                            action ?? (action = delegate(Stream stream)
+                            delegate(Stream stream)
                             {
                                 XmlSerializer serializer = new XmlSerializer(typeof(OptionsData));
                                 serializer.Serialize(stream, data);
-                            }));
+                            });
                     }
                 }
             }

@@ -65,14 +65,11 @@ namespace greenTechPlus
         }
         void HandleInput(GamePadState gs)
         {
-            GamePadButtons gamePadButtonsA = gs.Buttons;
-            GamePadButtons gamePadButtonsB;
             // A fresh A press opens the marketplace only when the player is on LIVE and storage is
             // available.
-            if (gamePadButtonsA.A == ButtonState.Pressed)
+            if (gs.Buttons.A == ButtonState.Pressed)
             {
-                gamePadButtonsB = oldGamePadState.Buttons;
-                if (gamePadButtonsB.A != ButtonState.Pressed && canLive)
+                if (oldGamePadState.Buttons.A != ButtonState.Pressed && canLive)
                 {
                     if (Shark.CanSaveOrLoad())
                     {
@@ -85,9 +82,8 @@ namespace greenTechPlus
             }
 
 
-            GamePadButtons gamePadButtonsC = gs.Buttons;
             // A fresh B press leaves for level select.
-            if (gamePadButtonsC.B == ButtonState.Pressed)
+            if (gs.Buttons.B == ButtonState.Pressed)
             {
                 if (oldGamePadState.Buttons.B != ButtonState.Pressed)
                 {
