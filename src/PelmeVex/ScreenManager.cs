@@ -313,7 +313,7 @@ namespace PelmeVex
 
             this.spriteBatch.Draw(this.blankTexture, 
                                   new Rectangle(0, 0, viewport.Width, viewport.Height),
-                                  Color.Black * (float)((float)alpha / 255));
+                                  Color.Black * ((float)alpha / 255));
             this.spriteBatch.End();
         }
         #endregion
