@@ -22,7 +22,6 @@ namespace greenTechPlus.Tests
         [Fact]
         public void StartupShowsTheTitleAndStartOpensLevelSelect()
         {
-            host.Boot();
             Assert.True(host.TitleAfterStartup);
             Assert.True(host.TitlePlaysTheMainTheme);
             Assert.True(host.LevelSelectAfterStart);
@@ -31,7 +30,6 @@ namespace greenTechPlus.Tests
         [Fact]
         public void TitleScreenLoadsTheSavedOptionsAndScores()
         {
-            host.Boot();
             Assert.Equal(GameHost.SavedOptions, host.Loaded);
             Assert.Equal(GameHost.SavedScores, host.LoadedScores);
         }

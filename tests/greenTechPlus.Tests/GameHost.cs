@@ -66,6 +66,7 @@ namespace greenTechPlus.Tests
                 device.SaveAsync("greenTechPlus", "optiondata.sav", stream => new XmlSerializer(typeof(TitleScreen.OptionsData)).Serialize(stream, SavedOptions)).Wait();
                 device.SaveAsync("greenTechPlus", "levelsave.sav", stream => new XmlSerializer(typeof(int[])).Serialize(stream, SavedScores)).Wait();
             });
+            Boot();
         }
 
         /// <summary>
@@ -204,33 +205,28 @@ namespace greenTechPlus.Tests
         /// </summary>
         public TitleScreen.OptionsData Loaded { get; private set; }
         public int[] LoadedScores { get; private set; }
-        bool booted;
 
         /// <summary>
-        /// Starts the game as a player does, once: the startup logos, then Start on the title
-        /// screen.
+        /// Starts the game as a player does, before any test: the startup logos, then Start on
+        /// the title screen.
         /// </summary>
-        internal void Boot()
+        void Boot()
         {
-            if (!booted)
+            TitleAfterStartup = FramesUntil(() => Screen<TitleScreen>() != null, 900) && Screen<StartupScreen>() == null;
+            Frames(8);
+            TitlePlaysTheMainTheme = IsPlaying("music/mainTheme");
+            Press(Button.Start);
+            Frames(4);
+            Run(() =>
             {
-                booted = true;
-                TitleAfterStartup = FramesUntil(() => Screen<TitleScreen>() != null, 900) && Screen<StartupScreen>() == null;
-                Frames(8);
-                TitlePlaysTheMainTheme = IsPlaying("music/mainTheme");
-                Press(Button.Start);
-                Frames(4);
-                Run(() =>
+                Loaded = new TitleScreen.OptionsData
                 {
-                    Loaded = new TitleScreen.OptionsData
-                    {
-                        soundEffectsOn = Shark.SoundManager.SoundEffectsOn, musicOn = Shark.SoundManager.MusicOn,
-                        monitor = Global.CurrentMonitor, monitorColor = Global.CurrentMonitorColor, moveType = Global.MoveType
-                    };
-                    LoadedScores = (int[])Global.LevelScore.Clone();
-                });
-                LevelSelectAfterStart = Screen<LevelSelectScreen>() != null && Screen<TitleScreen>() == null;
-            }
+                    soundEffectsOn = Shark.SoundManager.SoundEffectsOn, musicOn = Shark.SoundManager.MusicOn,
+                    monitor = Global.CurrentMonitor, monitorColor = Global.CurrentMonitorColor, moveType = Global.MoveType
+                };
+                LoadedScores = (int[])Global.LevelScore.Clone();
+            });
+            LevelSelectAfterStart = Screen<LevelSelectScreen>() != null && Screen<TitleScreen>() == null;
         }
 
         /// <summary>
@@ -238,7 +234,6 @@ namespace greenTechPlus.Tests
         /// </summary>
         internal LevelSelectScreen ToLevelSelect()
         {
-            Boot();
             Run(() =>
             {
                 foreach (PelmeVex.Screen screen in Shark.ScreenManager.GetScreens())
