@@ -33,10 +33,10 @@ namespace greenTechPlus
             {
                 // SignedInGamers is indexed by player and yields null when that player is not
                 // signed in.
-                Gamer gamer = Gamer.SignedInGamers[Shark.PlayerOne];
+                SignedInGamer gamer = Gamer.SignedInGamers[Shark.PlayerOne];
                 if (gamer != null)
                 {
-                    canLive = Gamer.SignedInGamers[Shark.PlayerOne].IsSignedInToLive;
+                    canLive = gamer.IsSignedInToLive;
                 }
             }
             // LIVE status is refreshed when a player signs in while the splash screen is showing.
